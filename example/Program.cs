@@ -19,7 +19,7 @@ public static class Program {
 
 		//Options: both toggles, a drag of the gloves down, OK
 		foreach(string button in new[] { "Options", "VibrationOff", "VibrationOn", "CountdownOff", "CountdownOn" }) Scenes.Tap("button" + button);
-		Scenes.Touch(GameObject.Find("UICamera").GetComponent<Camera>(), new Vector3(-2, -1.2f, -1), TouchPhase.Moved, 1);
+		Scenes.Touch(Scenes.UICamera(), new Vector3(-2, -1.2f, -1), TouchPhase.Moved, 1);
 		Console.WriteLine("Options: vibration " + OptionsManager.isVibration + ", countdown " + OptionsManager.isCountdown + ", gloves at " + GameObject.Find("Gloves").transform.localPosition.y);
 		Scenes.Tap("buttonOK");
 		Console.WriteLine("Options closed: " + !GameObject.Find("OptionsMenu") + ", gloves centred " + OptionsManager.isGloveCentered);

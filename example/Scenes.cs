@@ -16,9 +16,14 @@ public static class Scenes {
 		Host.Step();
 	}
 
+	/** The camera through which the scene's buttons are tapped */
+	public static Camera UICamera(){
+		return GameObject.Find("UICamera").GetComponent<Camera>();
+	}
+
 	/** A tap on the named object through the UI camera */
 	public static void Tap(string name){
-		Touch(GameObject.Find("UICamera").GetComponent<Camera>(), GameObject.Find(name).transform.position, TouchPhase.Began, 1);
+		Touch(UICamera(), GameObject.Find(name).transform.position, TouchPhase.Began, 1);
 	}
 
 	private static void BuildMenu(){

@@ -40,13 +40,9 @@ public abstract class SceneTest {
 		return Find("Score").GetComponent<ScoreController>();
 	}
 
-	protected static Camera UICamera(){
-		return Find("UICamera").GetComponent<Camera>();
-	}
-
 	/** A touch through the UI camera at a point where nothing stands */
 	protected static void TouchNothing(float x, int taps){
-		Scenes.Touch(UICamera(), new Vector3(x, -3.5f, 0), TouchPhase.Began, taps);
+		Scenes.Touch(Scenes.UICamera(), new Vector3(x, -3.5f, 0), TouchPhase.Began, taps);
 	}
 
 	/** The kick's ShowBall and ShootOnce events; the new ball */
@@ -146,7 +142,7 @@ public class JobTests : SceneTest {
 		Assert.True(OptionsManager.isVibration && OptionsManager.isCountdown);
 		Assert.Equal(new[] { "onActive", "offNormal", "onActive", "offNormal" }, buttons.Select(TextureOf));
 		foreach(float y in new[] { -1.45f, -0.8f, -1.1f, -1.0f }){
-			Scenes.Touch(UICamera(), new Vector3(-2, y, -1), TouchPhase.Moved, 1);
+			Scenes.Touch(Scenes.UICamera(), new Vector3(-2, y, -1), TouchPhase.Moved, 1);
 			Assert.Equal(Math.Min(-0.85f, Math.Max(-1.27f, y)), Find("Gloves").transform.localPosition.y, 4);
 			Scenes.Tap("buttonOK");
 			Assert.Equal(y < -1.06f, OptionsManager.isGloveCentered);
