@@ -358,6 +358,10 @@ namespace UnityEngine {
 			return button == 0 && mouseHeld;
 		}
 
+		public static bool GetMouseButtonDown(int button){
+			return GetMouseButton(button) && touches[0].phase == TouchPhase.Began;
+		}
+
 		public static bool GetKeyDown(KeyCode key){
 			return keysDown.Contains(key);
 		}

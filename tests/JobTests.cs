@@ -325,6 +325,7 @@ public class JobTests : SceneTest {
 		TouchNothing(102.5f, 1);
 		Assert.Null(Find("PauseMenu"));
 		Scenes.Tap("PauseButton");
+		Scenes.Touch(Scenes.UICamera(), Find("PauseButton").transform.position, TouchPhase.Moved, 1);
 		Assert.NotNull(Find("PauseMenu"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(interstitials + 1, HZInterstitialAd.asked);

@@ -13,7 +13,7 @@ public class UITouchControls : MonoBehaviour {
 	 */
 	public virtual void Update(){
 		//Detect if left click/tap on device
-	    if(Input.GetMouseButton(0)){
+	    if(Input.GetMouseButtonDown(0)){
 			ray = rayCamera.ScreenPointToRay(Input.mousePosition);
 			
 			//Create the raycast hit and get the object that was hit	
