@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class BallController : MonoBehaviour {
 	
 	//Instance variable declarations

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class CameraShake : MonoBehaviour {
 
 	public float maximumMagnitude = 1.0f;

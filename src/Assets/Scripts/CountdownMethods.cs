@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class CountdownMethods : MonoBehaviour {
 	public Texture2D[] countdownTextures;
 	public Animation shooterAnimation;

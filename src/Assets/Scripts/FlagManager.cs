@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class FlagManager : MonoBehaviour {
 	
 	public float animationDelay = 0.5f;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class FollowTarget : MonoBehaviour {
 	
 	public Transform target;

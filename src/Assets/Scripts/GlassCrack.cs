@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class GlassCrack : MonoBehaviour {
 	
 	public virtual void Destroy(){

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class GloveControls : MonoBehaviour {
 	
 	public float yLimit;

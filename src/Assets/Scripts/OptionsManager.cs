@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class OptionsManager : MonoBehaviour {	
 	
 	public Texture2D texOnNormal; 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class ScoreController : MonoBehaviour {
 	
 	public int scoreMultiplier;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class Shot : MonoBehaviour {
 	
 	public GameObject ball;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class TorchManager : MonoBehaviour {
 	
 	public GameObject[] torches;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class iPhoneDeviceSettings : MonoBehaviour { //for iOS 6 autorotation bug
 	
 	/**
