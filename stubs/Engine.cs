@@ -74,12 +74,8 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public Component GetComponent(Type type){
-			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
-		}
-
 		public T GetComponent<T>() where T : Component {
-			return (T)GetComponent(typeof(T));
+			return components.OfType<T>().FirstOrDefault();
 		}
 
 		public static GameObject Find(string name){

@@ -23,10 +23,10 @@ public class BallController : MonoBehaviour {
 	 * Gets references to all required scripts at start.
 	 */
 	public virtual void Awake () {
-		uiTransform = (Transform)GameObject.Find("UI").GetComponent(typeof(Transform));
-		ballsUIScript = (UIBallController)GameObject.Find("BallsUI").GetComponent(typeof(UIBallController));
-		multiplierUIScript = (UIMultiplierController)GameObject.Find("MultiplierBar").GetComponent(typeof(UIMultiplierController));
-		scoreControllerScript = (ScoreController)GameObject.Find("Score").GetComponent(typeof(ScoreController));
+		uiTransform = GameObject.Find("UI").transform;
+		ballsUIScript = GameObject.Find("BallsUI").GetComponent<UIBallController>();
+		multiplierUIScript = GameObject.Find("MultiplierBar").GetComponent<UIMultiplierController>();
+		scoreControllerScript = GameObject.Find("Score").GetComponent<ScoreController>();
 		
 		savedCounter = Time.time;
 		audio.pitch = Random.Range(0.8f, 1.2f);

@@ -14,7 +14,7 @@ public class ScoreController : MonoBehaviour {
 	 * Gets references to all required scripts at start.
 	 */
 	public virtual void Awake(){
-		textMesh = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
+		textMesh = gameObject.GetComponent<TextMesh>();
 	}
 	
 	/**

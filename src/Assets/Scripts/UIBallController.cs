@@ -19,7 +19,7 @@ public class UIBallController : MonoBehaviour {
 	public virtual void Start(){
 		ballsUI.renderer.material.mainTexture = ballTextures[currentBallCount];
 		pauseButton = GameObject.Find("PauseButton");
-		scoreControllerScript = (ScoreController)GameObject.Find("Score").GetComponent(typeof(ScoreController));
+		scoreControllerScript = GameObject.Find("Score").GetComponent<ScoreController>();
 	}
 	
 	/**
