@@ -64,8 +64,7 @@ public class Mainmenu : MonoBehaviour {
 						optionsMenu.SetActiveRecursively(true);
 						break;
 					case "buttonGameCenter":
-						string subUrl = "market://details?id=com.example.goalkeeper";
-						Application.OpenURL(subUrl);
+						Application.OpenURL("market://details?id=com.example.goalkeeper");
 						break;	
 					case "buttonVibrationOn":
 						//Turn on vibration
